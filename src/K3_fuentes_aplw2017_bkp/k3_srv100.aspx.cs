@@ -39,7 +39,7 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
     {
        
         botntcretit.Attributes.Add("onclick", "fn_para_i(0,document.getElementById('txtntnomtit').value,document.getElementById('ddlntlettit').value,document.getElementById('ddlntsiztit').value,document.getElementById('ddlntclrtit').value)");
-        botntdeltit.Attributes.Add("onclick", "fn_para_d(document.F1.ddlntdeltit.value)");
+        botntdeltit.Attributes.Add("onclick", "fn_para_d(document.getElementById('ddlntdeltit').value)");
         if (!IsPostBack)
         {
             

@@ -1,0 +1,4 @@
+<%@ Page Language="C#" %>
+<%-- Stand-in del nucleo de quarimex: pagina de salida a la que va "Salida". --%>
+<html><head><title>Quarimex - Salida</title></head>
+<body><h3>Quarimex 2013</h3><p>Sesion terminada.</p><a href="quarimex_k_inises.aspx" target="_top">Iniciar sesion</a></body></html>
