@@ -1,6 +1,7 @@
 <%@ Page Language="C#" Inherits="r__quarimex_rep_param0_d" %>
 <html>
 <head><title>Condiciones del reporte</title>
+<script type="text/javascript" src="quarimex_rep_param.js"></script>
 <script type="text/javascript" src="quarimex_rep_param0.js"></script>
 </head>
 <body>

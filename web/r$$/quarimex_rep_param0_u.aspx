@@ -1,6 +1,7 @@
 <%@ Page Language="C#" Inherits="ASP.quarimex_rep_param0_aspx" %>
 <html>
 <head><title>Condiciones del reporte</title>
+<script type="text/javascript" src="quarimex_rep_param.js"></script>
 <script type="text/javascript" src="quarimex_rep_param0.js"></script>
 </head>
 <body>

@@ -1,6 +1,7 @@
 <%@ Page Language="C#" Inherits="r__quarimex_rep_param2" %>
 <html>
 <head><title>Titulos del reporte</title>
+<script type="text/javascript" src="quarimex_rep_param.js"></script>
 <script type="text/javascript" src="quarimex_rep_param2.js"></script>
 </head>
 <body>

@@ -1,6 +1,7 @@
 <%@ Page Language="C#" Inherits="r__quarimex_rep_param3_u" %>
 <html>
 <head><title>Columnas del reporte</title>
+<script type="text/javascript" src="quarimex_rep_param.js"></script>
 <script type="text/javascript" src="quarimex_rep_param3.js"></script>
 </head>
 <body>
