@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Numerics;
 using System.Text;
 
 namespace QuarimexSqlStandIn
@@ -31,16 +30,10 @@ namespace QuarimexSqlStandIn
         void Run(string defaultDb, IDictionary<string, object> variables)
         {
             SkipSpace();
-            int start = pos;
-            string first = IsWordStart(Current) ? Word() : "";
-            bool exec = (first.Equals("exec", StringComparison.OrdinalIgnoreCase) || first.Equals("execute", StringComparison.OrdinalIgnoreCase))
-                        && pos < text.Length && char.IsWhiteSpace(text[pos]);
-            if (exec) SkipSpace(); else pos = start;
-
-            // proc | schema.proc | db..proc | db.schema.proc
+            // proc | db..proc
             var parts = new List<string> { NamePart() };
             while (Current == '.') { pos++; parts.Add(NamePart()); }
-            if (parts.Count > 3 || parts[parts.Count - 1].Length == 0 || parts[0].Length == 0) throw Syntax();
+            if (parts.Count == 2 || parts.Count > 3 || parts[parts.Count - 1].Length == 0 || parts[0].Length == 0) throw Syntax();
             string dbName = parts.Count == 3 ? parts[0] : defaultDb;
             string proc = parts[parts.Count - 1];
 
@@ -70,7 +63,7 @@ namespace QuarimexSqlStandIn
         object Argument(IDictionary<string, object> variables)
         {
             char c = Current;
-            if (c == '\'' || ((c == 'N' || c == 'n') && Next == '\'')) return StringLiteral();
+            if (c == '\'') return StringLiteral();
             if (char.IsDigit(c) || ((c == '-' || c == '+' || c == '.') && (char.IsDigit(Next) || Next == '.'))) return Number();
             if (c == '@')
             {
@@ -91,7 +84,6 @@ namespace QuarimexSqlStandIn
 
         object StringLiteral()
         {
-            if (Current != '\'') pos++; // N prefix
             int open = pos++;
             var sb = new StringBuilder();
             while (true)
@@ -123,18 +115,6 @@ namespace QuarimexSqlStandIn
 
         string NamePart()
         {
-            if (Current == '[')
-            {
-                var sb = new StringBuilder();
-                for (pos++; pos < text.Length; pos++)
-                {
-                    if (text[pos] != ']') { sb.Append(text[pos]); continue; }
-                    if (Next != ']') { pos++; return sb.ToString(); }
-                    sb.Append(']');
-                    pos++;
-                }
-                throw Syntax();
-            }
             if (Current == '.') return ""; // as in db..proc
             if (!IsWordStart(Current)) throw Syntax();
             return Word();
@@ -150,8 +130,8 @@ namespace QuarimexSqlStandIn
         void SkipSpace() { while (char.IsWhiteSpace(Current)) pos++; }
         char Current => pos < text.Length ? text[pos] : '\0';
         char Next => pos + 1 < text.Length ? text[pos + 1] : '\0';
-        static bool IsWordStart(char c) => char.IsLetter(c) || c == '_' || c == '#';
-        static bool IsWordChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '$' || c == '#' || c == '@';
+        static bool IsWordStart(char c) => char.IsLetter(c) || c == '_';
+        static bool IsWordChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '$';
         static string Quote(string identifier) => "`" + identifier.Replace("`", "``") + "`";
 
         TdsError Syntax()
@@ -195,69 +175,12 @@ namespace QuarimexSqlStandIn
             int type = U8();
             switch (type)
             {
-                case 0x26: // INTN
-                {
-                    U8();
-                    byte[] b = Bytes(U8());
-                    switch (b.Length)
-                    {
-                        case 0: return DBNull.Value;
-                        case 1: return b[0];
-                        case 2: return BitConverter.ToInt16(b, 0);
-                        case 4: return BitConverter.ToInt32(b, 0);
-                        default: return BitConverter.ToInt64(b, 0);
-                    }
-                }
-                case 0x68: // BITN
-                {
-                    U8();
-                    byte[] b = Bytes(U8());
-                    return b.Length == 0 ? DBNull.Value : (object)(b[0] != 0);
-                }
-                case 0x6D: // FLTN
-                {
-                    U8();
-                    byte[] b = Bytes(U8());
-                    if (b.Length == 0) return DBNull.Value;
-                    return b.Length == 4 ? (object)BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
-                }
-                case 0x6A: // DECIMALN
-                case 0x6C: // NUMERICN
-                {
-                    U8(); U8();
-                    int scale = U8();
-                    byte[] b = Bytes(U8());
-                    return b.Length == 0 ? DBNull.Value : ToDecimal(b, scale);
-                }
-                case 0x6F: // DATETIMN
-                {
-                    U8();
-                    byte[] b = Bytes(U8());
-                    var epoch = new DateTime(1900, 1, 1);
-                    if (b.Length == 0) return DBNull.Value;
-                    if (b.Length == 4) return epoch.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
-                    return epoch.AddDays(BitConverter.ToInt32(b, 0)).AddTicks(BitConverter.ToUInt32(b, 4) * 100000L / 3);
-                }
-                case 0xE7: case 0xEF: // NVARCHAR, NCHAR
-                case 0xA7: case 0xAF: // VARCHAR, CHAR
+                case 0xE7: // NVARCHAR: the pages pass every value as text
                 {
                     int max = U16();
                     Bytes(5); // collation
                     byte[] b = max == 0xFFFF ? Plp() : ShortLengthBytes();
-                    return b == null ? DBNull.Value : (object)Text(b, type == 0xE7 || type == 0xEF);
-                }
-                case 0xA5: case 0xAD: // VARBINARY, BINARY
-                {
-                    int max = U16();
-                    byte[] b = max == 0xFFFF ? Plp() : ShortLengthBytes();
-                    return (object)b ?? DBNull.Value;
-                }
-                case 0x63: case 0x23: // NTEXT, TEXT (the client uses them for very long statements)
-                {
-                    U32();
-                    Bytes(5);
-                    int length = (int)U32();
-                    return length == -1 ? DBNull.Value : (object)Text(Bytes(length), type == 0x63);
+                    return b == null ? DBNull.Value : (object)Encoding.Unicode.GetString(b);
                 }
                 default:
                     throw new TdsError(8009, 16, "Parameter type 0x" + type.ToString("X2") + " is not supported by the SQL Server stand-in.");
@@ -279,16 +202,6 @@ namespace QuarimexSqlStandIn
             for (int chunk = (int)U32(); chunk != 0; chunk = (int)U32()) data.AddRange(Bytes(chunk));
             return data.ToArray();
         }
-
-        static string Text(byte[] b, bool unicode) =>
-            unicode ? Encoding.Unicode.GetString(b) : Encoding.GetEncoding(1252).GetString(b);
-
-        static object ToDecimal(byte[] b, int scale)
-        {
-            var magnitude = new BigInteger(new ReadOnlySpan<byte>(b, 1, b.Length - 1), isUnsigned: true);
-            string digits = magnitude.ToString(CultureInfo.InvariantCulture).PadLeft(scale + 1, '0');
-            string s = (b[0] == 1 ? "" : "-") + digits.Substring(0, digits.Length - scale) + (scale > 0 ? "." + digits.Substring(digits.Length - scale) : "");
-            return decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal d) ? d : (object)s;
-        }
     }
 }
+

@@ -25,7 +25,6 @@ namespace QuarimexSqlStandIn
                 Console.Error.WriteLine("usage: QuarimexSqlStandIn <listenPort> \"<MariaDB connection string without user/password>\"");
                 return 2;
             }
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); // cp1252 for VARCHAR parameters
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("listening on 127.0.0.1:" + port);
