@@ -46,6 +46,8 @@ public class MenuTests
         var nav = Navegador.Entra().Abre("r$$/quarimex_rep_men.aspx").Envia("lnksalida");
         Assert.EndsWith("quarimex_k_inisal.aspx", nav.Url);
         Assert.Equal("", Bd.Valor("SELECT cses FROM a_usuario WHERE nusr = @p0", nav.Usuario));
+        // la misma sesion web ya no abre el menu: su clave de sesion no es la del usuario
+        Assert.EndsWith("quarimex_k_segsis.aspx", nav.Abre("r$$/quarimex_rep_men.aspx").Url);
     }
 
     [Fact]

@@ -148,7 +148,7 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
     {
         SG_vers = Convert.ToInt32(Session["SG_vers"]);
         if (SG_vers == 1)
-        { Response.Redirect("quarimex_rep_parper.aspx?e_napl=" + G_Apl[1]); }
+        { Response.Redirect("quarimex_rep_parper.aspx?e_napl=" + string.Format("{0}", Session["SG_napl"])); }
     }
     protected void imbElim_Click(object sender, ImageClickEventArgs e)
     {

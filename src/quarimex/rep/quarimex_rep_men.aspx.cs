@@ -65,7 +65,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             L_cusr = "$PEPD$";
             L_cses = "_/$%PEPD_/$%_";
         }
-        if ((LX_cusr != L_cusr) & (LX_cses != L_cses))
+        if ((LX_cusr != L_cusr) | (LX_cses != L_cses))
         {
             Response.Redirect("../quarimex_k_segsis.aspx");
         }
