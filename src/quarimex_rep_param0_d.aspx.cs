@@ -137,43 +137,43 @@ public partial class  r__quarimex_rep_param0_d : System.Web.UI.Page
 
     protected void X1_EscHtml(String Linea)
     {
-        Literal L0 = new Literal();
-        L0.Text = Linea;
-        phonscrewer.Controls.Add(L0);
+        Literal literal = new Literal();
+        literal.Text = Linea;
+        phonscrewer.Controls.Add(literal);
     }
 
     protected void A12_CreItemText(String Nombre, String Ind, Int32 Tama, String Valor)
     {
-        TextBox L0 = new TextBox();
+        TextBox texto = new TextBox();
 
-        L0.ID = Nombre + Ind;
-        L0.Width = Tama;
-        L0.Text = Valor;
+        texto.ID = Nombre + Ind;
+        texto.Width = Tama;
+        texto.Text = Valor;
 
-        phonscrewer.Controls.Add(L0);
+        phonscrewer.Controls.Add(texto);
     }
 
     protected void A13_CreaDDL(String Nombre, String Ind, Int32 Tama, String CargTab, String Valor)
     {
-        DropDownList L0 = new DropDownList();
+        DropDownList lista = new DropDownList();
 
-        L0.ID = Nombre + Ind;
-        L0.Width = Tama;
+        lista.ID = Nombre + Ind;
+        lista.Width = Tama;
 
-        phonscrewer.Controls.Add(L0);
-        A0_MueveTabs(CargTab, L0, Valor);
+        phonscrewer.Controls.Add(lista);
+        A0_MueveTabs(CargTab, lista, Valor);
     }
 
     protected void A14_CreaBot(String Nombre, String Ind)
     {
-        HtmlInputButton L0 = new HtmlInputButton();
+        HtmlInputButton boton = new HtmlInputButton();
 
-        L0.ID = Nombre + Ind;
-        L0.Name = "Restriccion" + Ind;
-        L0.Value = "Restriccion" + Ind;
-        L0.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtnssecwer" + Ind + "').value, document.getElementById('ddlnscolwer" + Ind + "').value, document.getElementById('ddlnslgcwer" + Ind + "').value, document.getElementById('txtnsfilwer" + Ind + "').value, document.getElementById('ddlnscnjwer" + Ind + "').value);");
+        boton.ID = Nombre + Ind;
+        boton.Name = "Restriccion" + Ind;
+        boton.Value = "Restriccion" + Ind;
+        boton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtnssecwer" + Ind + "').value, document.getElementById('ddlnscolwer" + Ind + "').value, document.getElementById('ddlnslgcwer" + Ind + "').value, document.getElementById('txtnsfilwer" + Ind + "').value, document.getElementById('ddlnscnjwer" + Ind + "').value);");
 
-        phonscrewer.Controls.Add(L0);
+        phonscrewer.Controls.Add(boton);
     }
 
     protected void A01_CargInf(String e_nomtab, String instruccionSQL)

@@ -130,10 +130,10 @@ public partial class r__quarimex_rep_param1 : Page, IRequiresSessionState
     {
         ddllist.Items.Clear();
 
-        foreach (DataRow myData in L_dataset.Tables[e_nomtab].Rows)
+        foreach (DataRow myRow in L_dataset.Tables[e_nomtab].Rows)
         {
             ListItem L_listItem = new ListItem();
-            G_Columnas = string.Format("{0}ç{1}", myData[0], myData[1]);
+            G_Columnas = string.Format("{0}ç{1}", myRow[0], myRow[1]);
             G_Col = G_Columnas.Split('ç');
             L_listItem.Value = G_Col[0];
             L_listItem.Text = G_Col[1];
@@ -147,11 +147,11 @@ public partial class r__quarimex_rep_param1 : Page, IRequiresSessionState
     protected void A01_CargInf(string e_nomtab, string instruccionSQL)
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
-        SqlDataAdapter myData = new SqlDataAdapter(myCommand);
+        SqlDataAdapter myAdapter = new SqlDataAdapter(myCommand);
         try
         {
             G_ConectaBD.Open();
-            myData.Fill(L_dataset, e_nomtab);
+            myAdapter.Fill(L_dataset, e_nomtab);
             G_ConectaBD.Close();
         }
         finally

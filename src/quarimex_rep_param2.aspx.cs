@@ -73,9 +73,9 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
     }
     protected void  A2_NTNT()
     {
-        foreach (DataRow lector in L_dataset.Tables["T_NT"].Rows)
+        foreach (DataRow fila in L_dataset.Tables["T_NT"].Rows)
         {
-            G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", lector[0],lector[1],lector[2],lector[3],lector[4]);
+            G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", fila[0],fila[1],fila[2],fila[3],fila[4]);
             G_Col = G_Columnas.Split('ç');
             A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4]);
         }
@@ -105,17 +105,17 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
     }
     protected void X1_EscHtml(string Linea)
     {
-        Literal Contador = new Literal();
-        Contador.Text = Linea;
-        phontcretit.Controls.Add(Contador);
+        Literal literal = new Literal();
+        literal.Text = Linea;
+        phontcretit.Controls.Add(literal);
     }
     protected void A12_CreItemText(string Nombre, string Ind,int Tama,string Valor)
     {
-        TextBox Contador = new TextBox();
-        Contador.ID = Nombre + Ind;
-        Contador.Width =Tama;
-        Contador.Text = Valor;
-        phontcretit.Controls.Add(Contador);
+        TextBox texto = new TextBox();
+        texto.ID = Nombre + Ind;
+        texto.Width =Tama;
+        texto.Text = Valor;
+        phontcretit.Controls.Add(texto);
     }
     protected void A13_CreaDDL(string Nombre, string Ind, int Tama, string CargTab, string Valor)
     {
@@ -127,13 +127,13 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
     }
     protected void A14_CreaBot(string Nombre, string Ind)
     {
-        HtmlInputButton Contador = new HtmlInputButton();
-        Contador.Attributes.Add("title", "Modifica el Titulo" + Ind + "?");
-        Contador.ID = Nombre + Ind;
-        Contador.Name = "Titulo" + Ind;
-        Contador.Value = "Titulo" + Ind;
-        Contador.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtntsectit"+Ind+"').value,document.getElementById('txtntnomtit"+Ind+"').value,document.getElementById('ddlntlettit"+Ind+"').value,document.getElementById('ddlntsiztit" + Ind + "').value,document.getElementById('ddlntclrtit" + Ind + "').value);");
-        phontcretit.Controls.Add(Contador);
+        HtmlInputButton boton = new HtmlInputButton();
+        boton.Attributes.Add("title", "Modifica el Titulo" + Ind + "?");
+        boton.ID = Nombre + Ind;
+        boton.Name = "Titulo" + Ind;
+        boton.Value = "Titulo" + Ind;
+        boton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtntsectit"+Ind+"').value,document.getElementById('txtntnomtit"+Ind+"').value,document.getElementById('ddlntlettit"+Ind+"').value,document.getElementById('ddlntsiztit" + Ind + "').value,document.getElementById('ddlntclrtit" + Ind + "').value);");
+        phontcretit.Controls.Add(boton);
     }
     protected void A01_CargInf(string e_nomtab, string instruccionSQL)
     {
@@ -174,11 +174,11 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
     protected void A0_MueveTabs(string e_nomtab, DropDownList ddllist,string L_data)
     {
         ddllist.Items.Clear();
-        foreach (DataRow lector in L_dataset.Tables[e_nomtab].Rows) // e_nomtab
+        foreach (DataRow fila in L_dataset.Tables[e_nomtab].Rows) // e_nomtab
         {
             ListItem lstitem = new ListItem();
 
-            G_Columnas = string.Format("{0}ç{1}", lector[0], lector[1]);
+            G_Columnas = string.Format("{0}ç{1}", fila[0], fila[1]);
             G_Col = G_Columnas.Split('ç');
             lstitem.Value = G_Col[0];
             lstitem.Text = G_Col[1];

@@ -104,30 +104,30 @@ public partial class r__quarimex_rep_param3 : System.Web.UI.Page
 	}
 	protected void A12_CreItemText(string Nombre, string Ind, int Tama, string Valor, int Camb)
 	{
-		TextBox txtmcseccol = new TextBox();
-		txtmcseccol.ID = Nombre + Ind;
-		txtmcseccol.Width = Tama;
-		txtmcseccol.Text = Valor;
-		if (Camb > 0) { txtmcseccol.BorderStyle = BorderStyle.Double; txtmcseccol.ForeColor = Color.White; txtmcseccol.BackColor = Color.FromName("Gray"); txtmcseccol.ReadOnly = true; }				
-		phomcmodcol.Controls.Add(txtmcseccol);
+		TextBox texto = new TextBox();
+		texto.ID = Nombre + Ind;
+		texto.Width = Tama;
+		texto.Text = Valor;
+		if (Camb > 0) { texto.BorderStyle = BorderStyle.Double; texto.ForeColor = Color.White; texto.BackColor = Color.FromName("Gray"); texto.ReadOnly = true; }				
+		phomcmodcol.Controls.Add(texto);
 	}
 	protected void A13_CreaDDL(string Nombre, string Ind, int Tama, string CargTab, string Valor)
 	{			
-		DropDownList ddlmcalicol = new DropDownList();
-		ddlmcalicol.ID = Nombre + Ind;
-		ddlmcalicol.Width = Tama;
-		phomcmodcol.Controls.Add(ddlmcalicol);
-		A0_MueveTabs(CargTab, ddlmcalicol, Valor);
+		DropDownList lista = new DropDownList();
+		lista.ID = Nombre + Ind;
+		lista.Width = Tama;
+		phomcmodcol.Controls.Add(lista);
+		A0_MueveTabs(CargTab, lista, Valor);
 	}
 	protected void A14_CreaBot(string Nombre, string Ind)
 	{
-		HtmlInputButton botmmmc = new HtmlInputButton();
-		botmmmc.Attributes.Add("title", "Modifica la Columna" + Ind + "?");
-		botmmmc.ID = Nombre + Ind;
-		botmmmc.Name = "Col" + Ind;
-		botmmmc.Value = "Col" + Ind;
-		botmmmc.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtmcseccol" + Ind + "').value,document.getElementById('txtmcnomcol" + Ind + "').value,document.getElementById('txtmcnumcol" + Ind + "').value,document.getElementById('ddlmcalicol" + Ind + "').value,document.getElementById('ddlmcactcol" + Ind + "').value,document.getElementById('ddlmcletcol" + Ind + "').value,document.getElementById('ddlmcsizcol" + Ind + "').value,document.getElementById('ddlmcclrcol" + Ind + "').value,document.getElementById('txtfuni" + Ind + "').value,document.getElementById('txtnomc" + Ind + "').value,document.getElementById('txtfund" + Ind + "').value,document.getElementById('txtnoma" + Ind + "').value,document.getElementById('ddlnumeric" + Ind + "').value);");
-		phomcmodcol.Controls.Add(botmmmc);	
+		HtmlInputButton boton = new HtmlInputButton();
+		boton.Attributes.Add("title", "Modifica la Columna" + Ind + "?");
+		boton.ID = Nombre + Ind;
+		boton.Name = "Col" + Ind;
+		boton.Value = "Col" + Ind;
+		boton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtmcseccol" + Ind + "').value,document.getElementById('txtmcnomcol" + Ind + "').value,document.getElementById('txtmcnumcol" + Ind + "').value,document.getElementById('ddlmcalicol" + Ind + "').value,document.getElementById('ddlmcactcol" + Ind + "').value,document.getElementById('ddlmcletcol" + Ind + "').value,document.getElementById('ddlmcsizcol" + Ind + "').value,document.getElementById('ddlmcclrcol" + Ind + "').value,document.getElementById('txtfuni" + Ind + "').value,document.getElementById('txtnomc" + Ind + "').value,document.getElementById('txtfund" + Ind + "').value,document.getElementById('txtnoma" + Ind + "').value,document.getElementById('ddlnumeric" + Ind + "').value);");
+		phomcmodcol.Controls.Add(boton);	
 	}
 		
 	protected void A01_CargInf(string e_nomtab, string instruccionSQL, params object[] valores)

@@ -125,9 +125,9 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
 
     protected void X1_EscHtml(string Linea)
     {
-        Literal myTextBox = new Literal();
-        myTextBox.Text = Linea;
-        phomcmodcol.Controls.Add(myTextBox);
+        Literal myLiteral = new Literal();
+        myLiteral.Text = Linea;
+        phomcmodcol.Controls.Add(myLiteral);
     }
     //CRea Items
     protected void A12_CreItemText(string Nombre, string Ind, int Tama, string Valor, int Camb)// Nombre, Indicador, Tamaño, Valor
@@ -152,14 +152,14 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
     protected void A13_CreaDDL(string Nombre, string Ind, int Tama, string CargTab, string Valor)
     {
         // Instancias un control DropDownList.
-        DropDownList myTextBoxfch = new DropDownList();
+        DropDownList myDropDownList = new DropDownList();
 
         // Estableces los valores iniciales.
-        myTextBoxfch.ID = Nombre + Ind;
-        myTextBoxfch.Width = Tama;
-        phomcmodcol.Controls.Add(myTextBoxfch);
+        myDropDownList.ID = Nombre + Ind;
+        myDropDownList.Width = Tama;
+        phomcmodcol.Controls.Add(myDropDownList);
 
-        A0_MueveTabs(CargTab, myTextBoxfch, Valor);
+        A0_MueveTabs(CargTab, myDropDownList, Valor);
     }
 
 
@@ -167,15 +167,15 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
     protected void A14_CreaBot(string Nombre, string Ind)
     {
         // Instancias un control Botton.
-        HtmlInputButton myTextBoxbot = new HtmlInputButton();
+        HtmlInputButton myButton = new HtmlInputButton();
 
         // Estableces los valores iniciales.
-        myTextBoxbot.Attributes.Add("title", "Modifica la Columna" + Ind + "?");
-        myTextBoxbot.ID = Nombre + Ind;
-        myTextBoxbot.Name = "Col" + Ind;
-        myTextBoxbot.Value = "Col" + Ind;
-        myTextBoxbot.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtmcseccol" + Ind + "').value,document.getElementById('txtmcnomcol" + Ind + "').value,document.getElementById('txtmcnumcol" + Ind + "').value,document.getElementById('ddlmcalicol" + Ind + "').value,document.getElementById('ddlmcactcol" + Ind + "').value,document.getElementById('ddlmcletcol" + Ind + "').value,document.getElementById('ddlmcsizcol" + Ind + "').value,document.getElementById('ddlmcclrcol" + Ind + "').value);");
-        phomcmodcol.Controls.Add(myTextBoxbot);
+        myButton.Attributes.Add("title", "Modifica la Columna" + Ind + "?");
+        myButton.ID = Nombre + Ind;
+        myButton.Name = "Col" + Ind;
+        myButton.Value = "Col" + Ind;
+        myButton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtmcseccol" + Ind + "').value,document.getElementById('txtmcnomcol" + Ind + "').value,document.getElementById('txtmcnumcol" + Ind + "').value,document.getElementById('ddlmcalicol" + Ind + "').value,document.getElementById('ddlmcactcol" + Ind + "').value,document.getElementById('ddlmcletcol" + Ind + "').value,document.getElementById('ddlmcsizcol" + Ind + "').value,document.getElementById('ddlmcclrcol" + Ind + "').value);");
+        phomcmodcol.Controls.Add(myButton);
     }
 
     protected void A01_CargInf(string e_nomtab, string instruccionSQL, params object[] valores)

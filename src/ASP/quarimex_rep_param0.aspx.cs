@@ -201,19 +201,19 @@ namespace ASP {
         }
         
         protected void A12_CreItemText(string Nombre, string Ind, int Tama, string Valor) {
-            System.Web.UI.WebControls.TextBox itemTword = new System.Web.UI.WebControls.TextBox();
-            itemTword.ID = (Nombre + Ind);
-            itemTword.Width = Tama;
-            itemTword.Text = Valor;
-            this.phonscrewer.Controls.Add(itemTword);
+            System.Web.UI.WebControls.TextBox texto = new System.Web.UI.WebControls.TextBox();
+            texto.ID = (Nombre + Ind);
+            texto.Width = Tama;
+            texto.Text = Valor;
+            this.phonscrewer.Controls.Add(texto);
         }
         
         protected void A13_CreaDDL(string Nombre, string Ind, int Tama, string CargTab, string Valor) {
-            System.Web.UI.WebControls.DropDownList DDL_zpi = new System.Web.UI.WebControls.DropDownList();
-            DDL_zpi.ID = (Nombre + Ind);
-            DDL_zpi.Width = Tama;
-            this.phonscrewer.Controls.Add(DDL_zpi);
-            this.A0_MueveTabs(CargTab, DDL_zpi, Valor);
+            System.Web.UI.WebControls.DropDownList lista = new System.Web.UI.WebControls.DropDownList();
+            lista.ID = (Nombre + Ind);
+            lista.Width = Tama;
+            this.phonscrewer.Controls.Add(lista);
+            this.A0_MueveTabs(CargTab, lista, Valor);
         }
         
         protected void A14_CreaBot(string Nombre, string Ind) {
