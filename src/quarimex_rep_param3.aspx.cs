@@ -49,7 +49,7 @@ public partial class r__quarimex_rep_param3 : System.Web.UI.Page
 		{
 			G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}ç{8}ç{9}ç{10}ç{11}ç{12}", Row[0], Row[1], Row[2], Row[3], Row[4], Row[5], Row[6], Row[7], Row[8], Row[9], Row[10], Row[11], Row[12]);
 			G_Col = G_Columnas.Split('ç');
-			A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7], G_Col[8], G_Col[9], G_Col[10], G_Col[11], G_Col[12]);				
+			A1_MCCreaCol(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7], G_Col[8], G_Col[9], G_Col[10], G_Col[11], G_Col[12]);				
 		}
 	}
 
@@ -65,7 +65,7 @@ public partial class r__quarimex_rep_param3 : System.Web.UI.Page
 		A01_CargInf("T_MC", "quarimex$2013..dt_r$$_$$colsel @p0,@p1,@p2,@p3,0", L_nmod, L_nusr, L_ntra, e_napl);
 		Label1.Text = "quarimex$2013..dt_r$$_$$colsel " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0"	;
 	}
-	protected void A1_NTCreaTit(string T_0, string T_1, string T_2, string T_3,string T_4,string T_5,string T_6,string T_7,string T_8,string T_9,string T_10,string T_11,string T_12)
+	protected void A1_MCCreaCol(string T_0, string T_1, string T_2, string T_3,string T_4,string T_5,string T_6,string T_7,string T_8,string T_9,string T_10,string T_11,string T_12)
 	{
 		A12_CreItemText("txtmcseccol", T_0, 30, T_0, 1);
 		X1_EscHtml("&nbsp;&nbsp;&nbsp;&nbsp;");

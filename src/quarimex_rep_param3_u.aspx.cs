@@ -136,7 +136,7 @@ public partial class r__quarimex_rep_param3_u : System.Web.UI.Page {
                 fila[0], fila[1], fila[2], fila[3], fila[4], fila[5], fila[6],
                 fila[7], fila[8], fila[9], fila[10], fila[11], fila[12]);
             G_Col = G_Columnas.Split('ç');
-            A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6],
+            A1_MCCreaCol(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6],
                 G_Col[7], G_Col[8], G_Col[9], G_Col[10], G_Col[11], G_Col[12]);
         }
     }
@@ -196,7 +196,7 @@ public partial class r__quarimex_rep_param3_u : System.Web.UI.Page {
         Label1.Text = "quarimex$2013..dt_r$$_$$colsel " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0";
     }
 
-    protected void A1_NTCreaTit(string T_0, string T_1, string T_2, string T_3, string T_4, string T_5, string T_6, string T_7, string T_8, string T_9, string T_10, string T_11, string T_12) {
+    protected void A1_MCCreaCol(string T_0, string T_1, string T_2, string T_3, string T_4, string T_5, string T_6, string T_7, string T_8, string T_9, string T_10, string T_11, string T_12) {
         A12_CreItemText("txtmcseccol", T_0, 30, T_0, 1);
         X1_EscHtml("&nbsp;&nbsp;&nbsp;&nbsp;");
         A12_CreItemText("txtmcnomcol", T_0, 200, T_1, 0);

@@ -87,7 +87,7 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
             string Columnas3 = G_Columnas;
             char[] delimiterChars = { 'ç' };
             G_Col = Columnas3.Split(delimiterChars);
-            A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7]);
+            A1_MCCreaCol(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7]);
         }
     }
 
@@ -101,7 +101,7 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
         A01_CargInf("T_MC", "quarimex$2013..dt_r$$_$$colsel_c @p0,@p1,@p2,@p3,0", L_nmod, L_nusr, L_ntra, e_napl);
     }
 
-    protected void A1_NTCreaTit(string T_0,string T_1, string T_2, string T_3, string T_4, string T_5, string T_6, string T_7)
+    protected void A1_MCCreaCol(string T_0,string T_1, string T_2, string T_3, string T_4, string T_5, string T_6, string T_7)
     {
         A12_CreItemText("txtmcseccol", T_0, 30, T_0, 1);// Nombre, Indicador, Tamaño, Valor, bloqueado
         X1_EscHtml("&nbsp;&nbsp;&nbsp;&nbsp;");

@@ -62,7 +62,7 @@ public partial class r__quarimex_rep_param4_u : System.Web.UI.Page
         {
             G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}", L_row[0], L_row[1], L_row[2], L_row[3], L_row[4], L_row[5], L_row[6], L_row[7]);
             G_Col = G_Columnas.Split('ç');
-            A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7]);
+            A1_MCCreaCol(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7]);
         }
     }
     protected void A0_ParEnv()
@@ -114,7 +114,7 @@ public partial class r__quarimex_rep_param4_u : System.Web.UI.Page
         A01_CargInf("T_tclr", "quarimex$2013..dt_a$$_$$activa_A ");
         A01_CargInf("T_MC", "quarimex$2013..dt_r$$_$$colsel_c " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
     }
-    protected void A1_NTCreaTit(string T_0, string T_1, string T_2, string T_3, string T_4, string T_5, string T_6, string T_7)
+    protected void A1_MCCreaCol(string T_0, string T_1, string T_2, string T_3, string T_4, string T_5, string T_6, string T_7)
     {
         A12_CreItemText("txtmcseccol", T_0, 30, T_0, 1);
         X1_EscHtml("&nbsp;&nbsp;&nbsp;&nbsp;");
