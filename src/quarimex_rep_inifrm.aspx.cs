@@ -106,28 +106,23 @@ public partial class r__quarimex_rep_inifrm : System.Web.UI.Page, System.Web.Ses
     }
     protected void lnkdflu_Click(object sender, EventArgs e)
     {
-        string url = @"../d$$/" + string.Format("{0}", Session["VG_dflu"]);
-        Response.Redirect(url);
+        Response.Redirect("../d$$/" + string.Format("{0}", Session["VG_dflu"]));
     }
     protected void lnknorm_Click(object sender, EventArgs e)
     {
-        string url = @"../d$$/" + string.Format("{0}", Session["VG_norm"]);
-        Response.Redirect(url);
+        Response.Redirect("../d$$/" + string.Format("{0}", Session["VG_norm"]));
     }
     protected void lnkman1_Click(object sender, EventArgs e)
     {
-        string url = @"../d$$/" + string.Format("{0}", Session["VG_man1"]);
-        Response.Redirect(url);
+        Response.Redirect("../d$$/" + string.Format("{0}", Session["VG_man1"]));
     }
     protected void lnkman2_Click(object sender, EventArgs e)
     {
-        string url = @"../d$$/" + string.Format("{0}", Session["VG_man2"]);
-        Response.Redirect(url);
+        Response.Redirect("../d$$/" + string.Format("{0}", Session["VG_man2"]));
     }
     protected void lnkman3_Click(object sender, EventArgs e)
     {
-        string url = @"../d$$/" + string.Format("{0}", Session["VG_man3"]);
-        Response.Redirect(url);
+        Response.Redirect("../d$$/" + string.Format("{0}", Session["VG_man3"]));
     }
     protected void K0_body(string instruccionSQL)
     {

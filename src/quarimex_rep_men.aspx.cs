@@ -51,16 +51,13 @@ public partial class quarimex_rep_men : System.Web.UI.Page
         L_cusr = String.Format("{0}", Session["SG_nomu"]);
         L_cses = String.Format("{0}", Session["SG_cses"]);
 
-        int V_nul = L_nusr.Length;
-        if (V_nul.Equals(0))
+        if (L_nusr.Length.Equals(0))
         {
             L_nusr = "0";
         }
 
         Y0_Seg("quarimex$2013..dt_a$$_$ss @p0", L_nusr);
-        int k_c2 = L_cusr.Length;
-        int k_c3 = L_cses.Length;
-        if ((k_c2.Equals(0)) || (k_c3.Equals(0)))
+        if (L_cusr.Length.Equals(0) || L_cses.Length.Equals(0))
         {
             L_cusr = "$PEPD$";
             L_cses = "_/$%PEPD_/$%_";
@@ -130,9 +127,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             {
                 ListItem li1 = new ListItem();
                 G_Columnas = string.Format("{0}ç{1}ç{2}", resultado[0], resultado[1], resultado[2]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 li1.Value = G_Col[0];
                 li1.Text = G_Col[1];
                 li1.Selected = fn_Bool(G_Col[2]);
@@ -159,9 +154,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 L_prefijo = G_Col[0];
                 L_subfijo = G_Col[1];
             }
@@ -183,9 +176,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             {
                 ListItem li1 = new ListItem();
                 G_Columnas = string.Format("{0}ç{1}ç{2}", resultado[0], resultado[1], resultado[2]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 li1.Value = G_Col[0];
                 li1.Text = G_Col[1];
                 li1.Selected = fn_Bool(G_Col[2]);
@@ -209,9 +200,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             {
                 ListItem li1 = new ListItem();
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 li1.Value = G_Col[0];
                 li1.Text = G_Col[1];
                 lstmodulo.Items.Add(li1);
@@ -280,9 +269,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 LX_cusr = G_Col[0];
                 LX_cses = G_Col[1];
             }
@@ -326,9 +313,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             while (resultado.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", resultado[0], resultado[1]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 LX_body = G_Col[0];
                 this.ViewState["LX_colorBox"] = G_Col[1];
             }
@@ -353,9 +338,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", resultado[0], resultado[1], resultado[2], resultado[3], resultado[4]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 Session["VG_dflu"] = G_Col[0];
                 Session["VG_norm"] = G_Col[1];
                 Session["VG_man1"] = G_Col[2];

@@ -28,29 +28,25 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
         {
 
             e_napl = String.Format("{0}", Session["e_napl"]);
-            int V_nap = e_napl.Length;
-            if (V_nap.Equals(0))
+            if (e_napl.Length.Equals(0))
             {
                 e_napl = "1";
             }
 
             L_nusr = String.Format("{0}", Session["SG_nusr"]);
-            int V_nul = L_nusr.Length;
-            if (V_nul.Equals(0))
+            if (L_nusr.Length.Equals(0))
             {
                 L_nusr = "0";
             }
 
             L_nmod = String.Format("{0}", Session["SG_nmod"]);
-            int V_nlm = L_nmod.Length;
-            if (V_nlm.Equals(0))
+            if (L_nmod.Length.Equals(0))
             {
                 L_nmod = "0";
             }
 
             L_ntra = String.Format("{0}", Session["SG_ntra"]);
-            int V_nlt = L_ntra.Length;
-            if (V_nlt.Equals(0))
+            if (L_ntra.Length.Equals(0))
             {
                 L_ntra = "0";
             }
@@ -84,9 +80,7 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
         foreach (DataRow L_row in L_dataset.Tables["T_MC"].Rows)
         {
             G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}", L_row[0], L_row[1], L_row[2], L_row[3], L_row[4], L_row[5], L_row[6], L_row[7]);
-            string Columnas3 = G_Columnas;
-            char[] delimiterChars = { 'ç' };
-            G_Col = Columnas3.Split(delimiterChars);
+            G_Col = G_Columnas.Split('ç');
             A1_MCCreaCol(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4], G_Col[5], G_Col[6], G_Col[7]);
         }
     }
@@ -205,9 +199,7 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);
-                string Columnas3 = G_Columnas;
-                char[] delimiterChars = { 'ç' };
-                G_Col = Columnas3.Split(delimiterChars);
+                G_Col = G_Columnas.Split('ç');
                 G_String = G_Col[0] + " " + G_Col[1];
             }
         }
@@ -229,9 +221,7 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
         {
             li = new ListItem();
             G_Columnas = string.Format("{0}ç{1}", L_row[0], L_row[1]);
-            string Columnas3 = G_Columnas;
-            char[] delimiterChars = { 'ç' };
-            G_Col = Columnas3.Split(delimiterChars);
+            G_Col = G_Columnas.Split('ç');
             li.Value = G_Col[0];
             li.Text = G_Col[1];
             if (G_Col[0] == L_data)
@@ -246,8 +236,7 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
     protected void imbatra_Click(object sender, ImageClickEventArgs e)
     {
         e_napl = String.Format("{0}", Session["e_napl"]);
-        int V_nap = e_napl.Length;
-        if (V_nap.Equals(0))
+        if (e_napl.Length.Equals(0))
         {
             e_napl = "1";
         }

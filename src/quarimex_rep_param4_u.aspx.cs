@@ -35,17 +35,13 @@ public partial class r__quarimex_rep_param4_u : System.Web.UI.Page
         if (!IsPostBack)
         {
             e_napl = string.Format("{0}", Session["e_napl"]);
-            int L_long = e_napl.Length;
-            if (L_long.Equals(0)) { e_napl = "1"; }
+            if (e_napl.Length.Equals(0)) { e_napl = "1"; }
             L_nusr = string.Format("{0}", Session["SG_nusr"]);
-            L_long = L_nusr.Length;
-            if (L_long.Equals(0)) { L_nusr = "0"; }
+            if (L_nusr.Length.Equals(0)) { L_nusr = "0"; }
             L_nmod = string.Format("{0}", Session["SG_nmod"]);
-            L_long = L_nmod.Length;
-            if (L_long.Equals(0)) { L_nmod = "0"; }
+            if (L_nmod.Length.Equals(0)) { L_nmod = "0"; }
             L_ntra = string.Format("{0}", Session["SG_ntra"]);
-            L_long = L_ntra.Length;
-            if (L_long.Equals(0)) { L_ntra = "0"; }
+            if (L_ntra.Length.Equals(0)) { L_ntra = "0"; }
             AX_Exec("quarimex$2013..dt_r$$_$$updcol_c " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0," + e_nsec+ "," + e_nnum
                 + "," + e_nali + "," + e_nact + "," + e_nlet + "," + e_nsiz + "," + e_nclr);
             lblgrupo.Text = Session["SG_nomt"] + " : ";
@@ -68,35 +64,27 @@ public partial class r__quarimex_rep_param4_u : System.Web.UI.Page
     protected void A0_ParEnv()
     {
         e_nsec = string.Format("{0}", Request.QueryString["e_nsec"]);
-        int L_long = e_nsec.Length;
-        if (L_long.Equals(0)) { e_nsec = "0"; }
+        if (e_nsec.Length.Equals(0)) { e_nsec = "0"; }
         e_nsec = X0_ValNum(e_nsec, "0");
         e_nomc = string.Format("{0}", Request.QueryString["e_nomc"]);
-        L_long = e_nomc.Length;
-        if (L_long.Equals(0)) { e_nomc = "*"; }
+        if (e_nomc.Length.Equals(0)) { e_nomc = "*"; }
         e_nnum = string.Format("{0}", Request.QueryString["e_nnum"]);
-        L_long = e_nnum.Length;
-        if (L_long.Equals(0)) { e_nnum = "1"; }
+        if (e_nnum.Length.Equals(0)) { e_nnum = "1"; }
         e_nnum = X0_ValNum(e_nnum, "1");
         e_nali = string.Format("{0}", Request.QueryString["e_nali"]);
-        L_long = e_nali.Length;
-        if (L_long.Equals(0)) { e_nali = "1"; }
+        if (e_nali.Length.Equals(0)) { e_nali = "1"; }
         e_nali = X0_ValNum(e_nali, "1");
         e_nact = string.Format("{0}", Request.QueryString["e_nact"]);
-        L_long = e_nact.Length;
-        if (L_long.Equals(0)) { e_nact = "1"; }
+        if (e_nact.Length.Equals(0)) { e_nact = "1"; }
         e_nact = X0_ValNum(e_nact, "1");
         e_nlet = string.Format("{0}", Request.QueryString["e_nlet"]);
-        L_long = e_nlet.Length;
-        if (L_long.Equals(0)) { e_nlet = "1"; }
+        if (e_nlet.Length.Equals(0)) { e_nlet = "1"; }
         e_nlet = X0_ValNum(e_nlet, "1");
         e_nsiz = string.Format("{0}", Request.QueryString["e_nsiz"]);
-        L_long = e_nsiz.Length;
-        if (L_long.Equals(0)) { e_nsiz = "0"; }
+        if (e_nsiz.Length.Equals(0)) { e_nsiz = "0"; }
         e_nsiz = X0_ValNum(e_nsiz, "0");
         e_nclr = string.Format("{0}", Request.QueryString["e_nclr"]);
-        L_long = e_nclr.Length;
-        if (L_long.Equals(0)) { e_nclr = "1"; }
+        if (e_nclr.Length.Equals(0)) { e_nclr = "1"; }
         e_nclr = X0_ValNum(e_nclr, "1");
     }
     protected string X0_ValNum(string valor, string defecto)

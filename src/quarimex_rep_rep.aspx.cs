@@ -35,18 +35,14 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
         if (!IsPostBack)
         {
             e_napl = string.Format("{0}", Request.QueryString["e_napl"]);
-            int L_long = e_napl.Length;
-            if (L_long.Equals(0)) { e_napl = "0"; }
+            if (e_napl.Length.Equals(0)) { e_napl = "0"; }
             e_napl = X0_ValNum(e_napl, "0");
             L_nusr = string.Format("{0}", Session["SG_nusr"]);
-            L_long = L_nusr.Length;
-            if (L_long.Equals(0)) { L_nusr = "0"; }
+            if (L_nusr.Length.Equals(0)) { L_nusr = "0"; }
             L_nmod = string.Format("{0}", Session["SG_nmod"]);
-            L_long = L_nmod.Length;
-            if (L_long.Equals(0)) { L_nmod = "0"; }
+            if (L_nmod.Length.Equals(0)) { L_nmod = "0"; }
             L_ntra = string.Format("{0}", Session["SG_ntra"]);
-            L_long = L_ntra.Length;
-            if (L_long.Equals(0)) { L_ntra = "0"; }
+            if (L_ntra.Length.Equals(0)) { L_ntra = "0"; }
             A0_LeeString("quarimex$2013..dt_r$$_$xproc_A " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
             B1_LeeStatus("quarimex$2013..dt_r$$_$$verify " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
             if (L_status.Equals("0")) {
@@ -57,20 +53,16 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
             F_body = L_String;
             A0_LeeString("quarimex$2013..dt_r$$_$$tbody " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
             F_tbody = L_String;
-            String L_con;
-            L_con = "TabTit";
-            A1_CreaTab(L_con, "quarimex$2013..dt_r$$_$titulo " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
-            A2_generaTit(L_con);
+            A1_CreaTab("TabTit", "quarimex$2013..dt_r$$_$titulo " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
+            A2_generaTit("TabTit");
             A0_LeeString("quarimex$2013..dt_r$$_$$g_rec_r0 " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
             L_nren = Convert.ToDecimal(L_String);
             if (L_nren < 1) { L_nren = 1; }
             lblpag.Text = @"Pagina " + L_pag + " de " + Math.Ceiling(L_nren/L_rxp);
-            L_con = "TabEnc";
-            A1_CreaTab(L_con, "quarimex$2013..dt_r$$_$$repenc " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
-            A3_generaEnc(L_con);
-            L_con = "TabCue";
-            A1_CreaTab(L_con, "quarimex$2013..dt_r$$_$$g_rec_r2 " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0," + L_pag + "," + L_rxp);
-            A3_generaCue(L_con);
+            A1_CreaTab("TabEnc", "quarimex$2013..dt_r$$_$$repenc " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
+            A3_generaEnc("TabEnc");
+            A1_CreaTab("TabCue", "quarimex$2013..dt_r$$_$$g_rec_r2 " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0," + L_pag + "," + L_rxp);
+            A3_generaCue("TabCue");
             ViewState["V_napl"] = e_napl;
             ViewState["V_nmod"] = L_nmod;
             ViewState["V_nusr"] = L_nusr;
@@ -217,17 +209,13 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
         L_ntra = string.Format("{0}", this.ViewState["V_ntra"]);
         F_body = string.Format("{0}", this.ViewState["V_body"]);
         F_tbody = string.Format("{0}", this.ViewState["V_tbody"]);
-        String L_con;
-        L_con = "TabTit";
-        A1_CreaTab(L_con, "quarimex$2013..dt_r$$_$titulo " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
-        A2_generaTit(L_con);
+        A1_CreaTab("TabTit", "quarimex$2013..dt_r$$_$titulo " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
+        A2_generaTit("TabTit");
         lblpag.Text = @"Pagina " + L_pag + " de " + Math.Ceiling(L_nren / L_rxp);
-        L_con = "TabEnc";
-        A1_CreaTab(L_con, "quarimex$2013..dt_r$$_$$repenc " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
-        A3_generaEnc(L_con);
-        L_con = "TabCue";
-        A1_CreaTab(L_con, "quarimex$2013..dt_r$$_$$g_rec_r2 " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0," + L_pag + "," + L_rxp);
-        A3_generaCue(L_con);
+        A1_CreaTab("TabEnc", "quarimex$2013..dt_r$$_$$repenc " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0");
+        A3_generaEnc("TabEnc");
+        A1_CreaTab("TabCue", "quarimex$2013..dt_r$$_$$g_rec_r2 " + L_nmod + "," + L_nusr + "," + L_ntra + "," + e_napl + ",0," + L_pag + "," + L_rxp);
+        A3_generaCue("TabCue");
         this.ViewState["V_pag"] = L_pag;
         this.ViewState["V_rxp"] = L_rxp;
         this.ViewState["V_nren"] = L_nren;
