@@ -275,7 +275,7 @@ public partial class r__quarimex_rep_param2_d : System.Web.UI.Page {
 
     protected void X2_AgregaParams(SqlCommand comando, object[] valores) {
         for (int i = 0; i < valores.Length; i++) {
-            comando.Parameters.AddWithValue("@p" + i, valores[i] ?? (object)DBNull.Value);
+            comando.Parameters.AddWithValue("@p" + i, valores[i] ?? DBNull.Value);
         }
     }
 

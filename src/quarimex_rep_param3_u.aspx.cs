@@ -281,7 +281,7 @@ public partial class r__quarimex_rep_param3_u : System.Web.UI.Page {
 
     protected void X2_AgregaParams(SqlCommand comando, object[] valores) {
         for (int i = 0; i < valores.Length; i++) {
-            comando.Parameters.AddWithValue("@p" + i, valores[i] ?? (object)DBNull.Value);
+            comando.Parameters.AddWithValue("@p" + i, valores[i] ?? DBNull.Value);
         }
     }
 
