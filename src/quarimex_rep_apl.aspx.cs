@@ -54,7 +54,7 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
             lblRep.Text = string.Format("{0}", Session["SG_nomt"]);
             lbl_mens.Text = string.Format("{0}", Session["SG_napl"]);
         }
-        K0_body("quarimex$2013..dt_a$_a$f$scr003 " + "'r$$'," +G_Clave);
+        K0_body("quarimex$2013..dt_a$_a$f$scr003 'r$$'," + G_Clave);
         this.DataBind();
 
     }

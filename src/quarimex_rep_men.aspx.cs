@@ -85,7 +85,7 @@ public partial class quarimex_rep_men : System.Web.UI.Page
 
             X1_Doc("quarimex$2013..dt_t$_t$sdoc @p0," + G_Clave, ddlmodulo.SelectedValue);
 
-            K0_body("quarimex$2013..dt_a$_a$m$scr001 '" + "r$$" + "'," + G_Clave);
+            K0_body("quarimex$2013..dt_a$_a$m$scr001 'r$$'," + G_Clave);
             K1_ColorBox();
 
             this.DataBind();

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 
 using System.Web.SessionState;
 using System.Web.UI.WebControls;
-using t = System.Web.UI.WebControls;
 
 #endregion
 

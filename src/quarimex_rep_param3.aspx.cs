@@ -157,9 +157,9 @@ public partial class r__quarimex_rep_param3 : System.Web.UI.Page
 					G_Columnas = string.Format("{0}ç{1}", reader[0], reader[1]);
 					G_Col = G_Columnas.Split('ç');
 					G_String = G_Col[0] + " " + G_Col[1];
-				};
+				}
 			}
-			finally { G_ConectaBD.Close(); };		
+			finally { G_ConectaBD.Close(); }		
 	}
 		
 		protected void A0_MueveTabs(string e_nomtab, DropDownList ddllist, string L_data)
@@ -172,7 +172,7 @@ public partial class r__quarimex_rep_param3 : System.Web.UI.Page
 				G_Col = G_Columnas.Split('ç');		
 				item.Value = G_Col[0];
 				item.Text = G_Col[1];
-				if ( G_Col[0].ToString() == L_data ) { item.Selected = true; };
+				if ( G_Col[0] == L_data ) { item.Selected = true; }
 				ddllist.Items.Add(item);
 			}
 		}	

@@ -85,13 +85,13 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 				G_Columnas = string.Format("{0}ç",reader[0]);
 				G_Col = G_Columnas.Split('ç');
 				L_String = G_Col[0];
-			};
+			}
 		}
 		catch (SqlException)
 		{
 			lblinfo.Text = "Error: en la lectura";
 		}
-		finally { G_ConectaBD.Close(); };
+		finally { G_ConectaBD.Close(); }
 	}
 		
 	protected void A1_CreaTab(string e_nomtab, string instruccionSQL, params object[] valores)
@@ -105,7 +105,7 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 			adaptador.Fill(L_dataset, e_nomtab);
 			G_ConectaBD.Close();
 		}
-		finally { G_ConectaBD.Close(); };
+		finally { G_ConectaBD.Close(); }
 	}
 		
 	protected void A2_generaTit(string e_nomtab)
@@ -246,13 +246,13 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 					G_Col = G_Columnas.Split('ç');
 					L_status = G_Col[0];
 					L_objeto = G_Col[1];
-				};
+				}
 			}
 			catch (SqlException)
 			{
 				lblinfo.Text = "Error: en la lectura";
 			}
-			finally { G_ConectaBD.Close(); };
+			finally { G_ConectaBD.Close(); }
 		}
 
 }
