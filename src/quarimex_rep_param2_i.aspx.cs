@@ -137,49 +137,49 @@ public partial class _quarimex_rep_param2_i : System.Web.UI.Page
 
     protected void X1_EscHtml(string Linea)
     {
-        Literal E_LitA = new Literal();
-        E_LitA.Text = Linea;
-        phontcretit.Controls.Add(E_LitA);
+        Literal literal = new Literal();
+        literal.Text = Linea;
+        phontcretit.Controls.Add(literal);
     }
 
     protected void A12_CreItemText(string Nombre, string Ind, int Tama, string Valor)
     {
-        TextBox E_txtboxA = new TextBox();
-        E_txtboxA.ID = Nombre + Ind;
-        E_txtboxA.Width = Tama;
-        E_txtboxA.Text = Valor;
-        phontcretit.Controls.Add(E_txtboxA);
+        TextBox texto = new TextBox();
+        texto.ID = Nombre + Ind;
+        texto.Width = Tama;
+        texto.Text = Valor;
+        phontcretit.Controls.Add(texto);
     }
 
     protected void A13_CreaDDL(string Nombre,string Ind, int Tama, string CargTab, string Valor)
     {
-        DropDownList E_dllstA = new DropDownList();
-        E_dllstA.ID = Nombre + Ind;
-        E_dllstA.Width = Tama;
-        phontcretit.Controls.Add(E_dllstA);
-        A0_MueveTabs(CargTab, E_dllstA, Valor);
+        DropDownList lista = new DropDownList();
+        lista.ID = Nombre + Ind;
+        lista.Width = Tama;
+        phontcretit.Controls.Add(lista);
+        A0_MueveTabs(CargTab, lista, Valor);
     }
 
     protected void A14_CreaBot(string Nombre,string Ind)
     {
-        HtmlInputButton E_butA = new HtmlInputButton();
-        E_butA.Attributes.Add("title", "Modifica el Titulo" + Ind + "?");
-        E_butA.ID = Nombre + Ind;
-        E_butA.Name = "Titulo" + Ind;
-        E_butA.Value = "Titulo" + Ind;
-        E_butA.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtntsectit" + Ind + "')" + ".value,document.getElementById('txtntnomtit" + Ind + "').value,document.getElementById('ddlntlettit" + Ind + "').value,document.getElementById('ddlntsiztit" + Ind + "').value,document.getElementById('ddlntclrtit" + Ind + "').value);");
-        phontcretit.Controls.Add(E_butA);
+        HtmlInputButton boton = new HtmlInputButton();
+        boton.Attributes.Add("title", "Modifica el Titulo" + Ind + "?");
+        boton.ID = Nombre + Ind;
+        boton.Name = "Titulo" + Ind;
+        boton.Value = "Titulo" + Ind;
+        boton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtntsectit" + Ind + "')" + ".value,document.getElementById('txtntnomtit" + Ind + "').value,document.getElementById('ddlntlettit" + Ind + "').value,document.getElementById('ddlntsiztit" + Ind + "').value,document.getElementById('ddlntclrtit" + Ind + "').value);");
+        phontcretit.Controls.Add(boton);
     }
 
     protected void A01_CargInf(string e_nomtab, string instruccionSQL, params SqlParameter[] parametros)
     {
-        SqlCommand S_comA = new SqlCommand(instruccionSQL, G_ConectaBD);
-        S_comA.Parameters.AddRange(parametros);
-        SqlDataAdapter S_adapA = new SqlDataAdapter(S_comA);
+        SqlCommand comandoSQL = new SqlCommand(instruccionSQL, G_ConectaBD);
+        comandoSQL.Parameters.AddRange(parametros);
+        SqlDataAdapter adaptador = new SqlDataAdapter(comandoSQL);
         try
         {
             G_ConectaBD.Open();
-            S_adapA.Fill(L_dataset, e_nomtab);
+            adaptador.Fill(L_dataset, e_nomtab);
             G_ConectaBD.Close();
         }
         finally
