@@ -167,7 +167,7 @@ public partial class _quarimex_rep_param2_i : System.Web.UI.Page
         boton.ID = Nombre + Ind;
         boton.Name = "Titulo" + Ind;
         boton.Value = "Titulo" + Ind;
-        boton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtntsectit" + Ind + "')" + ".value,document.getElementById('txtntnomtit" + Ind + "').value,document.getElementById('ddlntlettit" + Ind + "').value,document.getElementById('ddlntsiztit" + Ind + "').value,document.getElementById('ddlntclrtit" + Ind + "').value);");
+        boton.Attributes.Add("onclick", "fn_para_u(document.getElementById('txtntsectit" + Ind + "').value,document.getElementById('txtntnomtit" + Ind + "').value,document.getElementById('ddlntlettit" + Ind + "').value,document.getElementById('ddlntsiztit" + Ind + "').value,document.getElementById('ddlntclrtit" + Ind + "').value);");
         phontcretit.Controls.Add(boton);
     }
 
