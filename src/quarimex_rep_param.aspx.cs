@@ -27,9 +27,9 @@ public class r__quarimex_rep_param : System.Web.UI.Page
         comando.Parameters.AddWithValue("@p2", string.Format("{0}", Session["SG_ntra"]));
         comando.Parameters.AddWithValue("@p3", e_napl);
         G_ConectaBD.Open();
-        SqlDataReader lector = comando.ExecuteReader();
         try
         {
+            SqlDataReader lector = comando.ExecuteReader();
             while (lector.Read())
             {
                 lblRep.Text = string.Format("{0} {1}", lector[0], lector[1]);

@@ -190,10 +190,9 @@ public partial class  r__quarimex_rep_param0_d : System.Web.UI.Page
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
 
-        SqlDataReader lector = comando.ExecuteReader();
-
         try
         {
+            SqlDataReader lector = comando.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", lector[0], lector[1]);
@@ -232,9 +231,9 @@ public partial class  r__quarimex_rep_param0_d : System.Web.UI.Page
         comando.Parameters.AddRange(parametros);
         G_ConectaBD.Open();
 
-        SqlDataReader lector = comando.ExecuteReader();
         try
         {
+            SqlDataReader lector = comando.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç", lector[0]);

@@ -84,9 +84,9 @@ public partial class r__quarimex_rep_param1 : Page, IRequiresSessionState
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myData = myCommand.ExecuteReader();
         try
         {
+            SqlDataReader myData = myCommand.ExecuteReader();
             while (myData.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}ç{8}ç{9}ç{10}", myData[0], myData[1], myData[2], myData[3], myData[4], myData[5], myData[6], myData[7], myData[8], myData[9], myData[10]);
@@ -162,9 +162,9 @@ public partial class r__quarimex_rep_param1 : Page, IRequiresSessionState
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myData = myCommand.ExecuteReader();
         try
         {
+            SqlDataReader myData = myCommand.ExecuteReader();
             while (myData.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", myData[0], myData[1]);
@@ -178,9 +178,9 @@ public partial class r__quarimex_rep_param1 : Page, IRequiresSessionState
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myData = myCommand.ExecuteReader();
         try
         {
+            SqlDataReader myData = myCommand.ExecuteReader();
             while (myData.Read())
             {
                 G_Columnas = string.Format("{0}ç", myData[0]);

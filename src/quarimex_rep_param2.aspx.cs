@@ -75,9 +75,7 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
     {
         foreach (DataRow fila in L_dataset.Tables["T_NT"].Rows)
         {
-            G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", fila[0],fila[1],fila[2],fila[3],fila[4]);
-            G_Col = G_Columnas.Split('ç');
-            A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4]);
+            A1_NTCreaTit(fila[0].ToString(), fila[1].ToString(), fila[2].ToString(), fila[3].ToString(), fila[4].ToString());
         }
     }
     protected void A0_CargTabs()
@@ -156,9 +154,9 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
         SqlCommand Sqmd = new SqlCommand(instruccionSQL, G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader Lector = Sqmd.ExecuteReader();
         try
         {
+            SqlDataReader Lector = Sqmd.ExecuteReader();
             while (Lector.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", Lector[0], Lector[1]);
@@ -179,7 +177,7 @@ public class r__quarimex_rep_param2 : System.Web.UI.Page
             ListItem lstitem = new ListItem();
 
             G_Columnas = string.Format("{0}ç{1}", fila[0], fila[1]);
-            G_Col = G_Columnas.Split('ç');
+            G_Col = G_Columnas.Split(new char[] { 'ç' }, 2);
             lstitem.Value = G_Col[0];
             lstitem.Text = G_Col[1];
             if (G_Col[0] == L_data)

@@ -206,9 +206,7 @@ public partial class r__quarimex_rep_param2_d : System.Web.UI.Page {
 
     protected void A2_NTNT() {
         foreach (DataRow fila in L_dataset.Tables["T_NT"].Rows) {
-            G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", fila[0], fila[1], fila[2], fila[3], fila[4]);
-            G_Col = G_Columnas.Split('ç');
-            A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4]);
+            A1_NTCreaTit(fila[0].ToString(), fila[1].ToString(), fila[2].ToString(), fila[3].ToString(), fila[4].ToString());
         }
     }
 
@@ -313,7 +311,7 @@ public partial class r__quarimex_rep_param2_d : System.Web.UI.Page {
         foreach (DataRow fila in L_dataset.Tables[e_nomtab].Rows) {
             elemento = new ListItem();
             G_Columnas = string.Format("{0}ç{1}", fila[0], fila[1]);
-            G_Col = G_Columnas.Split('ç');
+            G_Col = G_Columnas.Split(new char[] { 'ç' }, 2);
             elemento.Value = G_Col[0];
             elemento.Text = G_Col[1];
             if (G_Col[0] == L_data) {

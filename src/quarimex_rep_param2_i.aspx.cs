@@ -101,9 +101,7 @@ public partial class _quarimex_rep_param2_i : System.Web.UI.Page
     {
         foreach (DataRow dr in L_dataset.Tables["T_NT"].Rows)
         {
-            G_Columnas = String.Format("{0}ç{1}ç{2}ç{3}ç{4}", dr[0], dr[1], dr[2], dr[3], dr[4]);
-            G_Col = G_Columnas.Split('ç');
-            A1_NTCreaTit(G_Col[0], G_Col[1], G_Col[2], G_Col[3], G_Col[4]);
+            A1_NTCreaTit(dr[0].ToString(), dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), dr[4].ToString());
         }
     }
 
@@ -193,9 +191,9 @@ public partial class _quarimex_rep_param2_i : System.Web.UI.Page
         SqlCommand comandoSQL = new SqlCommand(instruccionSQL, G_ConectaBD);
         comandoSQL.Parameters.AddRange(parametros);
         G_ConectaBD.Open();
-        SqlDataReader registros = comandoSQL.ExecuteReader();
         try
         {
+            SqlDataReader registros = comandoSQL.ExecuteReader();
             while (registros.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", registros[0], registros[1]);
@@ -218,7 +216,7 @@ public partial class _quarimex_rep_param2_i : System.Web.UI.Page
         {
             dditem = new ListItem();//constructor del listitem
             G_Columnas = String.Format("{0}ç{1}", dr[0], dr[1]);
-            G_Col = G_Columnas.Split('ç');
+            G_Col = G_Columnas.Split(new char[] { 'ç' }, 2);
             dditem.Value = G_Col[0];
             dditem.Text = G_Col[1];
             if (G_Col[0] == L_data)
@@ -234,9 +232,9 @@ public partial class _quarimex_rep_param2_i : System.Web.UI.Page
         SqlCommand comandoSQL = new SqlCommand(instruccionSQL, G_ConectaBD);
         comandoSQL.Parameters.AddRange(parametros);
         G_ConectaBD.Open();
-        SqlDataReader registros = comandoSQL.ExecuteReader();
         try
         {
+            SqlDataReader registros = comandoSQL.ExecuteReader();
             while (registros.Read())
             {
                 G_Columnas = String.Format("{0}ç", registros[0]);

@@ -149,9 +149,9 @@ public partial class r__quarimex_rep_param3 : System.Web.UI.Page
 		SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);			
 		for (int i = 0; i < valores.Length; i++) { comando.Parameters.AddWithValue("@p" + i, valores[i]); }
 			G_ConectaBD.Open();
-			SqlDataReader reader = comando.ExecuteReader();
 			try
 			{
+				SqlDataReader reader = comando.ExecuteReader();
 				while (reader.Read())
 				{
 					G_Columnas = string.Format("{0}ç{1}", reader[0], reader[1]);

@@ -193,9 +193,9 @@ public partial class quarimex_rep_param4 : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);

@@ -186,9 +186,9 @@ public partial class r__quarimex_rep_param4_u : System.Web.UI.Page
     {
         SqlCommand consulta = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader lector = consulta.ExecuteReader();
         try
         {
+            SqlDataReader lector = consulta.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", lector[0], lector[1]);
@@ -218,9 +218,9 @@ public partial class r__quarimex_rep_param4_u : System.Web.UI.Page
     {
         SqlCommand consulta = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader lector = consulta.ExecuteReader();
         try
         {
+            SqlDataReader lector = consulta.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç", lector[0]);

@@ -69,10 +69,9 @@ public partial class  r__quarimex_rep_param5 : System.Web.UI.Page
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
 
-        SqlDataReader lector = comando.ExecuteReader();
-
         try
         {
+            SqlDataReader lector = comando.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", lector[0], lector[1]);
@@ -90,10 +89,9 @@ public partial class  r__quarimex_rep_param5 : System.Web.UI.Page
         comando.Parameters.AddRange(parametros);
         G_ConectaBD.Open();
 
-        SqlDataReader lector = comando.ExecuteReader();
-
         try
         {
+            SqlDataReader lector = comando.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}", lector[0]);

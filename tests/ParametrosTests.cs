@@ -55,6 +55,11 @@ public class ParametrosTests
         Assert.Contains("<font style=\"font-family:Arial; font-size:18px; color:red\">Quarimex SA</font><br>", nav.Html);
         Assert.Contains("<font style=\"font-family:Verdana; font-size:16px; color:green\">Resumen anual</font><br>", nav.Html);
         Assert.DoesNotContain("Ventas por cliente", nav.Html);
+
+        // un nombre con la letra ç no corre los campos del titulo
+        nav.Abre("r$$/quarimex_rep_param2_u.aspx?e_nsec=3&e_nomt=Sucursal%20Cura%C3%A7ao&e_nlet=3&e_nsiz=3&e_nclr=green");
+        Assert.Equal(("Sucursal Curaçao", "3"), (Valor(nav, "txtntnomtit3"), Elegido(nav, "ddlntlettit3")));
+        Assert.Equal(new[] { "1 Quarimex SA", "3 Sucursal Curaçao" }, nav.Opciones("ddlntdeltit"));
     }
 
     static string Valor(Navegador nav, string id) =>

@@ -243,8 +243,8 @@ namespace ASP {
         protected void A1_NomRep(string instruccionSQL) {
             System.Data.SqlClient.SqlCommand SQLcmd = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
             this.G_ConectaBD.Open();
-            System.Data.SqlClient.SqlDataReader DataReader = SQLcmd.ExecuteReader();
             try {
+                System.Data.SqlClient.SqlDataReader DataReader = SQLcmd.ExecuteReader();
                 while (DataReader.Read()) {
                     this.G_Columnas = string.Format("{0}ç{1}", DataReader[0], DataReader[1]);
                     this.G_Col = this.G_Columnas.Split('ç');

@@ -1016,13 +1016,13 @@ namespace ASP {
             
             #line 205 "E:\Tareas2011\v822\quarimex_rep_param0.aspx"
             SqlDataReader miSqlDataReader;
-            miSqlDataReader = miComandoSQL.ExecuteReader();
             
             #line default
             #line hidden
             
             #line 207 "E:\Tareas2011\v822\quarimex_rep_param0.aspx"
             try {
+                miSqlDataReader = miComandoSQL.ExecuteReader();
                 
                 #line default
                 #line hidden
@@ -1143,13 +1143,13 @@ namespace ASP {
             
             #line 233 "E:\Tareas2011\v822\quarimex_rep_param0.aspx"
             SqlDataReader miSqlDataReader;
-            miSqlDataReader = miComandoSQL.ExecuteReader();
             
             #line default
             #line hidden
             
             #line 234 "E:\Tareas2011\v822\quarimex_rep_param0.aspx"
             try {
+                miSqlDataReader = miComandoSQL.ExecuteReader();
                 
                 #line default
                 #line hidden
