@@ -159,8 +159,12 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
             G_Apl = LX_Apl.Split(':');
             int L_nrep;
             if (!int.TryParse(G_Apl[1], out L_nrep)) return;
-            X0_Exec("quarimex$2013..dt_r$$_$$delver " + LX_nmod + "," + LX_nusr + "," + LX_ntra + "," + L_nrep);
             lbl_mens.Text = "El Numero de Reporte personalizado :(" + G_Apl[1] + "). Fue Borrado Satisfactoriamente.";
+            X0_Exec("quarimex$2013..dt_r$$_$$delver " + LX_nmod + "," + LX_nusr + "," + LX_ntra + "," + L_nrep);
+            lisRep2.Items.Clear();
+            A0_ListaGrup("quarimex$2013..dt_r$$_$$sreport_1 " + LX_nmod + "," + LX_nusr + "," + LX_ntra + ",1", lisRep2);
+            Session["SG_vers"] = 0;
+            Session["SG_napl"] = 0;
         }
 
     }
@@ -171,9 +175,9 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
         SqlCommand Sqmd = new SqlCommand(instruccionSQL,G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader Lector = Sqmd.ExecuteReader();
         try
         {
+            SqlDataReader Lector = Sqmd.ExecuteReader();
             while (Lector.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", Lector[0], Lector[1]);
@@ -198,10 +202,10 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
         SqlCommand Sqmd = new SqlCommand(instruccionSQL, G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader Lector = Sqmd.ExecuteReader();
 
         try
         {
+            SqlDataReader Lector = Sqmd.ExecuteReader();
             while (Lector.Read())
             {
                 ListItem lstitem = new ListItem();
@@ -228,9 +232,9 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
         SqlCommand Sqmd = new SqlCommand(instruccionSQL, G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader Lector = Sqmd.ExecuteReader();
         try
         {
+            SqlDataReader Lector = Sqmd.ExecuteReader();
             while (Lector.Read())
             {
                 G_Titulo = string.Format("{0}", Lector[0]);

@@ -85,9 +85,9 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
     {
         SqlCommand consulta = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader lector = consulta.ExecuteReader();
         try
         {
+            SqlDataReader lector = consulta.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç", lector[0]);
@@ -166,7 +166,7 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
     {
         L_nren = Convert.ToDecimal(string.Format("{0}", this.ViewState["V_nren"]));
         L_pag = 1;
-        L_rxp = Convert.ToDecimal(txbrxp.Text);
+        decimal.TryParse(txbrxp.Text, out L_rxp);
         if (L_rxp < 1) { L_rxp = 1; }
         Y0_ProcRep();
     }
@@ -176,7 +176,7 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
         L_pag = Convert.ToDecimal(string.Format("{0}", this.ViewState["V_pag"]));
         L_pag--;
         if (L_pag < 1) { L_pag = 1; }
-        L_rxp = Convert.ToDecimal(txbrxp.Text);
+        decimal.TryParse(txbrxp.Text, out L_rxp);
         if (L_rxp < 1) { L_rxp = 1; }
         Y0_ProcRep();
     }
@@ -185,7 +185,7 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
         L_nren = Convert.ToDecimal(string.Format("{0}", this.ViewState["V_nren"]));
         L_pag = Convert.ToDecimal(string.Format("{0}", this.ViewState["V_pag"]));
         L_pag++;
-        L_rxp = Convert.ToDecimal(txbrxp.Text);
+        decimal.TryParse(txbrxp.Text, out L_rxp);
         if (L_rxp < 1) { L_rxp = 1; }
         M_pag = Math.Ceiling(L_nren / L_rxp);
         if (L_pag > M_pag) { L_pag = M_pag; }
@@ -195,7 +195,7 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
     {
         L_nren = Convert.ToDecimal(string.Format("{0}", this.ViewState["V_nren"]));
         L_pag = Convert.ToDecimal(string.Format("{0}", this.ViewState["V_pag"]));
-        L_rxp = Convert.ToDecimal(txbrxp.Text);
+        decimal.TryParse(txbrxp.Text, out L_rxp);
         if (L_rxp < 1) { L_rxp = 1; }
         L_pag = Math.Ceiling(L_nren / L_rxp);
         if (L_pag < 1) { L_pag = 1; }
@@ -225,9 +225,9 @@ public partial class r__quarimex_rep_rep : System.Web.UI.Page
     {
         SqlCommand consulta = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader lector = consulta.ExecuteReader();
         try
         {
+            SqlDataReader lector = consulta.ExecuteReader();
             while (lector.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", lector[0], lector[1]);

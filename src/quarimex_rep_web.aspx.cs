@@ -77,9 +77,9 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 		SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 		for (int i = 0; i < valores.Length; i++) { comando.Parameters.AddWithValue("@p" + i, valores[i]); }
 		G_ConectaBD.Open();
-		SqlDataReader reader = comando.ExecuteReader();
 		try
 		{
+			SqlDataReader reader = comando.ExecuteReader();
 			while (reader.Read())
 			{
 				G_Columnas = string.Format("{0}ç",reader[0]);
@@ -173,7 +173,7 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 		{
 			L_nren = Convert.ToDecimal(string.Format("{0}", ViewState["V_nren"]));
 			L_pag = 1;
-			L_rxp = Convert.ToDecimal(txbrxp.Text);
+			decimal.TryParse(txbrxp.Text, out L_rxp);
 			if (L_rxp < 1) { L_rxp = 1; }
 			Y0_ProcRep();
 		}
@@ -183,7 +183,7 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 			L_nren = Convert.ToDecimal(string.Format("{0}", ViewState["V_nren"]));
 			L_pag = Convert.ToDecimal(string.Format("{0}", ViewState["V_pag"])); L_pag = L_pag - 1;
 			if (L_pag < 1) { L_pag = 1; }
-			L_rxp = Convert.ToDecimal(txbrxp.Text);
+			decimal.TryParse(txbrxp.Text, out L_rxp);
 			if (L_rxp < 1) { L_rxp = 1; }
 			Y0_ProcRep();
 		}
@@ -192,7 +192,7 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 		{
 			L_nren = Convert.ToDecimal(string.Format("{0}", ViewState["V_nren"]));
 			L_pag = Convert.ToDecimal(string.Format("{0}", ViewState["V_pag"])); L_pag = L_pag + 1;
-			L_rxp = Convert.ToDecimal(txbrxp.Text);
+			decimal.TryParse(txbrxp.Text, out L_rxp);
 			if (L_rxp < 1) { L_rxp = 1; }
 			M_pag = Math.Ceiling(L_nren / L_rxp);
 			if (L_pag > M_pag) { L_pag = M_pag; }
@@ -203,7 +203,7 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 		{
 			L_nren = Convert.ToDecimal(string.Format("{0}", ViewState["V_nren"]));
 			L_pag = Convert.ToDecimal(string.Format("{0}", ViewState["V_pag"]));
-			L_rxp = Convert.ToDecimal(txbrxp.Text);
+			decimal.TryParse(txbrxp.Text, out L_rxp);
 			if (L_rxp < 1) { L_rxp = 1; }
 			L_pag = Math.Ceiling(L_nren / L_rxp);
 			if (L_pag < 1) { L_pag = 1; }
@@ -237,9 +237,9 @@ public partial class r__quarimex_rep_web : System.Web.UI.Page
 			SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
 			for (int i = 0; i < valores.Length; i++) { comando.Parameters.AddWithValue("@p" + i, valores[i]); }
 			G_ConectaBD.Open();
-			SqlDataReader reader = comando.ExecuteReader();
 			try
 			{
+				SqlDataReader reader = comando.ExecuteReader();
 				while (reader.Read())
 				{
 					G_Columnas = string.Format("{0}ç{1}", reader[0], reader[1]);

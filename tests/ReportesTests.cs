@@ -37,6 +37,7 @@ public class ReportesTests
         Assert.Equal("Pagina 1 de 3", nav.Oprime("imbtop", ("txbrxp", "12")).Pagina);
         nav.Oprime("imbtop", ("txbrxp", "0"));
         Assert.Equal(("Pagina 1 de 30", 1), (nav.Pagina, nav.Renglones.Length));
+        Assert.Equal("Pagina 2 de 30", nav.Oprime("imbade", ("txbrxp", "")).Pagina);
         Assert.EndsWith("r$$/quarimex_rep_repgrf.aspx", nav.Oprime("ImageButton1").Url);
     }
 
@@ -48,6 +49,7 @@ public class ReportesTests
         Assert.Equal(new[] { "Producto", "Cliente", "Importe" }, nav.Encabezados);
         Assert.Equal(("Pagina 1 de 2", 20), (nav.Pagina, nav.Renglones.Length));
         Assert.Equal("Pagina 2 de 2", nav.Oprime("imbade", ("txbrxp", "20")).Pagina);
+        Assert.Equal("Pagina 1 de 30", nav.Oprime("imbtop", ("txbrxp", "")).Pagina);
     }
 
     [Fact]
@@ -103,9 +105,11 @@ public class ReportesTests
         Assert.Equal(new[] { "Producto", "Cliente", "Importe" }, vista.Encabezados);
         Assert.Equal(("Pagina 1 de 2", 20), (vista.Pagina, vista.Renglones.Length));
         Assert.Equal("Pagina 2 de 2", vista.Oprime("imbfon", ("txbrxp", "20")).Pagina);
+        Assert.Equal("Pagina 1 de 30", vista.Oprime("imbtop", ("txbrxp", "")).Pagina);
 
         nav.Abre("r$$/quarimex_rep_apl.aspx").Envia("lisRep2", ("lisRep2", "1:1")).Oprime("imbElim", ("lisRep2", "1:1"));
         Assert.Contains("(1). Fue Borrado", nav.Texto("lbl_mens"));
+        Assert.Empty(nav.Opciones("lisRep2"));
         Assert.Empty(nav.Abre("r$$/quarimex_rep_apl.aspx").Opciones("lisRep2"));
     }
 }

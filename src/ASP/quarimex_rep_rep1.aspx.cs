@@ -182,8 +182,8 @@ namespace ASP {
         protected void A0_LeeString(string instruccionSQL) {
             System.Data.SqlClient.SqlCommand SQLcmd = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
             this.G_ConectaBD.Open();
-            System.Data.SqlClient.SqlDataReader DataReader = SQLcmd.ExecuteReader();
             try {
+                System.Data.SqlClient.SqlDataReader DataReader = SQLcmd.ExecuteReader();
                 while (DataReader.Read()) {
                     this.G_Columnas = string.Format("{0}ç", DataReader[0]);
                     this.G_Col = this.G_Columnas.Split('ç');
@@ -263,7 +263,7 @@ namespace ASP {
         protected void imbtop_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
             this.L_nren = System.Convert.ToDecimal(string.Format("{0}", this.ViewState["V_nren"]));
             this.L_pag = 1;
-            this.L_rxp = System.Convert.ToDecimal(this.txbrxp.Text);
+            decimal.TryParse(this.txbrxp.Text, out this.L_rxp);
             if ((this.L_rxp < 1)) {
                 this.L_rxp = 1;
             }
@@ -277,7 +277,7 @@ namespace ASP {
             if ((this.L_pag < 1)) {
                 this.L_pag = 1;
             }
-            this.L_rxp = System.Convert.ToDecimal(this.txbrxp.Text);
+            decimal.TryParse(this.txbrxp.Text, out this.L_rxp);
             if ((this.L_rxp < 1)) {
                 this.L_rxp = 1;
             }
@@ -288,7 +288,7 @@ namespace ASP {
             this.L_nren = System.Convert.ToDecimal(string.Format("{0}", this.ViewState["V_nren"]));
             this.L_pag = System.Convert.ToDecimal(string.Format("{0}", this.ViewState["V_pag"]));
             this.L_pag = (this.L_pag + 1);
-            this.L_rxp = System.Convert.ToDecimal(this.txbrxp.Text);
+            decimal.TryParse(this.txbrxp.Text, out this.L_rxp);
             if ((this.L_rxp < 1)) {
                 this.L_rxp = 1;
             }
@@ -302,7 +302,7 @@ namespace ASP {
         protected void imbfon_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
             this.L_nren = System.Convert.ToDecimal(string.Format("{0}", this.ViewState["V_nren"]));
             this.L_pag = System.Convert.ToDecimal(string.Format("{0}", this.ViewState["V_pag"]));
-            this.L_rxp = System.Convert.ToDecimal(this.txbrxp.Text);
+            decimal.TryParse(this.txbrxp.Text, out this.L_rxp);
             if ((this.L_rxp < 1)) {
                 this.L_rxp = 1;
             }
@@ -336,8 +336,8 @@ namespace ASP {
         protected void B1_LeeStatus(string instruccionSQL) {
             System.Data.SqlClient.SqlCommand SQLcmd = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
             this.G_ConectaBD.Open();
-            System.Data.SqlClient.SqlDataReader DataReader = SQLcmd.ExecuteReader();
             try {
+                System.Data.SqlClient.SqlDataReader DataReader = SQLcmd.ExecuteReader();
                 while (DataReader.Read()) {
                     this.G_Columnas = string.Format("{0}ç{1}", DataReader[0], DataReader[1]);
                     this.G_Col = this.G_Columnas.Split('ç');
