@@ -42,10 +42,10 @@ public class r__quarimex_rep_hmen : System.Web.UI.Page
         SqlCommand MiSqlComm = new SqlCommand(instruccionSQL, G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader dr = MiSqlComm.ExecuteReader();
 
         try
         {
+            SqlDataReader dr = MiSqlComm.ExecuteReader();
             while (dr.Read())
             {
 

@@ -67,9 +67,9 @@ public partial class r__quarimex_rep_inifrm : System.Web.UI.Page, System.Web.Ses
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myData = myCommand.ExecuteReader();
         try
         {
+            SqlDataReader myData = myCommand.ExecuteReader();
             while (myData.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", myData[0], myData[1]);
@@ -88,9 +88,9 @@ public partial class r__quarimex_rep_inifrm : System.Web.UI.Page, System.Web.Ses
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myData = myCommand.ExecuteReader();
         try
         {
+            SqlDataReader myData = myCommand.ExecuteReader();
             while (myData.Read())
             {
                 G_Columnas = string.Format("{0}ç", myData[0]);
@@ -128,9 +128,9 @@ public partial class r__quarimex_rep_inifrm : System.Web.UI.Page, System.Web.Ses
     {
         SqlCommand myCommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myData = myCommand.ExecuteReader();
         try
         {
+            SqlDataReader myData = myCommand.ExecuteReader();
             while (myData.Read())
             {
                 G_Columnas = string.Format("{0}", myData[0]);

@@ -120,9 +120,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 ListItem li1 = new ListItem();
@@ -148,9 +148,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);
@@ -169,9 +169,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 ListItem li1 = new ListItem();
@@ -193,9 +193,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 ListItem li1 = new ListItem();
@@ -216,9 +216,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 lbltem.Text = string.Format("{0}", resultado[0]);
@@ -263,9 +263,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}", resultado[0], resultado[1]);
@@ -307,9 +307,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", resultado[0], resultado[1]);
@@ -332,9 +332,9 @@ public partial class quarimex_rep_men : System.Web.UI.Page
     {
         SqlCommand comando = fn_Comando(instruccionSQL, valores);
         G_ConectaBD.Open();
-        SqlDataReader resultado = comando.ExecuteReader();
         try
         {
+            SqlDataReader resultado = comando.ExecuteReader();
             while (resultado.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", resultado[0], resultado[1], resultado[2], resultado[3], resultado[4]);

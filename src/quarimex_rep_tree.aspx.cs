@@ -130,9 +130,9 @@ public class r__quarimex_rep_tree : System.Web.UI.Page
         SqlCommand MiSqlComm = new SqlCommand(instruccionSQL, G_ConectaBD);
         MiSqlComm.Parameters.AddRange(e_parametros);
         G_ConectaBD.Open();
-        SqlDataReader dr = MiSqlComm.ExecuteReader();
         try
         {
+            SqlDataReader dr = MiSqlComm.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}ç{3}", dr[0], dr[1], dr[2],dr[3]);
@@ -303,10 +303,10 @@ public class r__quarimex_rep_tree : System.Web.UI.Page
         MiSqlComm.Parameters.AddRange(e_parametros);
 
         G_ConectaBD.Open();
-        SqlDataReader dr = MiSqlComm.ExecuteReader();
 
         try
         {
+            SqlDataReader dr = MiSqlComm.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç", dr[0]);
@@ -325,9 +325,9 @@ public class r__quarimex_rep_tree : System.Web.UI.Page
         SqlCommand MiSqlComm = new SqlCommand(instruccionSQL, G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader dr = MiSqlComm.ExecuteReader();
         try
         {
+            SqlDataReader dr = MiSqlComm.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}", dr[0], dr[1]);
@@ -352,9 +352,9 @@ public class r__quarimex_rep_tree : System.Web.UI.Page
         SqlCommand MiSqlComm = new SqlCommand(instruccionSQL, G_ConectaBD);
 
         G_ConectaBD.Open();
-        SqlDataReader dr = MiSqlComm.ExecuteReader();
         try
         {
+            SqlDataReader dr = MiSqlComm.ExecuteReader();
             while (dr.Read())
             {
                 G_Columnas = String.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}ç{8}ç{9}ç{10}ç{11}ç{12}ç{13}ç{14}ç{15}ç{16}ç{17}", dr[0], dr[1], dr[2], dr[3], dr[4], dr[5], dr[6], dr[7], dr[8], dr[9], dr[10], dr[11], dr[12], dr[13], dr[14], dr[15], dr[16], dr[17]);
