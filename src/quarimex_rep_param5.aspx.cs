@@ -94,9 +94,7 @@ public partial class  r__quarimex_rep_param5 : System.Web.UI.Page
             SqlDataReader lector = comando.ExecuteReader();
             while (lector.Read())
             {
-                G_Columnas = string.Format("{0}", lector[0]);
-                G_Col = G_Columnas.Split('ç');
-                G_String = G_Col[0];
+                G_String = string.Format("{0}", lector[0]);
 
             }
         }
