@@ -210,10 +210,8 @@ public class r__quarimex_rep_apl : System.Web.UI.Page
             {
                 ListItem lstitem = new ListItem();
 
-                G_Columnas = string.Format("{0}ç{1}ç{2}", Lector[0], Lector[1], Lector[2]);
-                G_Col = G_Columnas.Split('ç');
-                lstitem.Value = G_Col[2];
-                lstitem.Text = G_Col[0] + " " + G_Col[1];
+                lstitem.Value = Lector[2].ToString();
+                lstitem.Text = Lector[0] + " " + Lector[1];
                 ddllist.Items.Add(lstitem);
             }
         }

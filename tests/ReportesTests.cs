@@ -95,11 +95,11 @@ public class ReportesTests
     public void UnaVersionPropiaSeVeYSeBorraDeLaLista()
     {
         var nav = Navegador.EntraAlGrupo().Abre("r$$/quarimex_rep_param.aspx?e_napl=2");
-        nav.Abre("r$$/quarimex_rep_param5.aspx").Envia("lnkaceptar", ("txtvers", "Productos 2013"));
-        Assert.Equal("Se creo la version 1: Productos 2013", nav.Texto("lbldiag"));
+        nav.Abre("r$$/quarimex_rep_param5.aspx").Envia("lnkaceptar", ("txtvers", "Productos Curaçao"));
+        Assert.Equal("Se creo la version 1: Productos Curaçao", nav.Texto("lbldiag"));
 
         nav.Abre("r$$/quarimex_rep_apl.aspx");
-        Assert.Equal(new[] { "1 Productos 2013" }, nav.Opciones("lisRep2"));
+        Assert.Equal(new[] { "1 Productos Curaçao" }, nav.Opciones("lisRep2"));
         Assert.Contains("repwindow=window.open('quarimex_rep_rep1.aspx?e_napl=1'", nav.Envia("lisRep2", ("lisRep2", "1:1")).Html);
         var vista = nav.Abre("r$$/quarimex_rep_rep1.aspx?e_napl=1");
         Assert.Equal(new[] { "Producto", "Cliente", "Importe" }, vista.Encabezados);
